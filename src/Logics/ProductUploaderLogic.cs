@@ -1,0 +1,9 @@
+namespace VELVOVEX.Desktop.Logics
+{
+    public class ProductUploaderLogic
+    {
+        public ProductUploaderLogic()
+        {
+        }
+    }
+}
