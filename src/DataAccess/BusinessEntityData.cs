@@ -85,7 +85,7 @@ namespace VELVOVEX.Desktop.DataAccess
         public DataTable GetCustomerByIdDt(int customerId)
         {
             var dt = _mainData.ExecuteQueryDt(
-                "SELECT * FROM BusinessEntities where CustomerId = @CustomerId and IsDeleted=0;",
+                "SELECT * FROM BusinessEntities where BusinessEntityId = @CustomerId and IsDeleted=0;",
                 new List<KeyValuePair<string, object>>() {
                     new KeyValuePair < string, object >("@CustomerId", customerId),
                 });

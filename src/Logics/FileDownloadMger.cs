@@ -1,3 +1,4 @@
+using System.Configuration;
 using System.IO;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -8,7 +9,7 @@ namespace VELVOVEX.Desktop.Logics
     {
         public static async Task DownloadExcelDataFormatFileAsync(string savePath)
         {
-            string link = "http://203.0.113.10:9000/downloads/FBR_Sales_Data_Uploader_Format.XLSX";
+            string link = ConfigurationManager.AppSettings["DownloadUrl"] ?? "http://203.0.113.10:9000/downloads/FBR_Sales_Data_Uploader_Format.XLSX";
 
             using (HttpClient client = new HttpClient())
             {

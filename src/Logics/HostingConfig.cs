@@ -1,3 +1,4 @@
+using System.Configuration;
 using System.Net;
 namespace VELVOVEX.Desktop.Logics
 {
@@ -7,7 +8,7 @@ namespace VELVOVEX.Desktop.Logics
 
         public static string GetServerIP()
 		{
-            return IPAddress.Parse(ServerIP).ToString();
+            return IPAddress.Parse(ConfigurationManager.AppSettings["ServerIP"] ?? ServerIP).ToString();
 		}
     }
 }

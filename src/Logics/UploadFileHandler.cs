@@ -43,7 +43,7 @@ namespace VELVOVEX.Desktop.Logics
                         ProductModel pm = new ProductModel();
                         pm.ProductCode = row["Description"].ToString();
                         pm.ProductDesc = row["Description"].ToString();
-                        pm.Price = Convert.ToDecimal(row[""]);
+                        pm.Price = Convert.ToDecimal(row["Price"]);
                         TransTypeModel transType =  Program.TransTypes.Where(x => x.TransactionTypeDesc == "Goods at standard rate (default)").FirstOrDefault();
                         pm.TransTypeId = transType.TransactionTypeId;
                         pm.TransType = row["TransType"].ToString();
@@ -61,6 +61,7 @@ namespace VELVOVEX.Desktop.Logics
                         pm.IsProduct = true;
                         pm.IsActive = true;
                         pm.ClientBusinessId = Program.ClientBusiness.ClientBusinessId;
+                        list.Add(pm);
                     }
                 }
             }

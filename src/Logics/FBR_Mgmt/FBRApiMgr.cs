@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -16,10 +17,12 @@ namespace FBRDigitalSaleInvoice.Logics
 {
     public class FBRApiMgr
     {
+        private static readonly string BaseUrl = ConfigurationManager.AppSettings["FbrApiUrl"] ?? "https://gw.fbr.gov.pk";
+
         // get rates = GET https://gw.fbr.gov.pk/pdi/v2/SaleTypeToRate
         public async Task<List<RateModel>> GetTaxRates(int transTypeId)
         {
-            string apiUrl = "https://gw.fbr.gov.pk/pdi/v2/SaleTypeToRate";
+            string apiUrl = BaseUrl + "/pdi/v2/SaleTypeToRate";
             string formattedDate = DateTime.Now.ToString("dd-MMM-yyyy");
 
             // Build the full URI
@@ -37,7 +40,7 @@ namespace FBRDigitalSaleInvoice.Logics
         // get sro schedule = GET https://gw.fbr.gov.pk/pdi/v1/SroSchedule
         public async Task<List<SroScheduleModel>> GetSroSchedules(int rateId)
         {
-            string apiUrl = "https://gw.fbr.gov.pk/pdi/v1/SroSchedule";
+            string apiUrl = BaseUrl + "/pdi/v1/SroSchedule";
             string formattedDate = DateTime.Now.ToString("dd-MMM-yyyy");
 
             // Build the full URI
@@ -55,7 +58,7 @@ namespace FBRDigitalSaleInvoice.Logics
         // get uom = GET https://gw.fbr.gov.pk/pdi/v2/HS_UOM
         public async Task<List<UoMModel>> GetUoM(string hsCode)
         {
-            string apiUrl = "https://gw.fbr.gov.pk/pdi/v2/HS_UOM";
+            string apiUrl = BaseUrl + "/pdi/v2/HS_UOM";
             string completeUrl = $"{apiUrl}?hs_code={hsCode}&annexure_id=3";
 
             HttpResponseMessage response = await FetchFbrDataAsync(completeUrl);
@@ -69,7 +72,7 @@ namespace FBRDigitalSaleInvoice.Logics
         // sro item = GET https://gw.fbr.gov.pk/pdi/v2/SROItem
         public async Task<List<SroItemModel>> GetSroItems(int sroId)
         {
-            string apiUrl = "https://gw.fbr.gov.pk/pdi/v2/SROItem";
+            string apiUrl = BaseUrl + "/pdi/v2/SROItem";
             string formattedDate = DateTime.Now.ToString("yyyy-MM-dd");
 
             // Build the full URI
@@ -87,7 +90,7 @@ namespace FBRDigitalSaleInvoice.Logics
         // get registration_type
         public async Task<RegistrationTypeModel> GetRegistrationType()
         {
-            string apiUrl = "https://gw.fbr.gov.pk/dist/v1/Get_Reg_Type";
+            string apiUrl = BaseUrl + "/dist/v1/Get_Reg_Type";
             string regNo = Program.ClientBusiness.Type == "Individual" ? Program.ClientBusiness.Cnic : Program.ClientBusiness.Ntn;
             var url = apiUrl + "?Registration_No=" + regNo;
             HttpResponseMessage response = await FetchFbrDataAsync(url);
@@ -102,7 +105,7 @@ namespace FBRDigitalSaleInvoice.Logics
         // get registration_status
         public async Task<FBRStatus> GetRegistrationStatus()
         {
-            string apiUrl = "https://gw.fbr.gov.pk/dist/v1/statl";
+            string apiUrl = BaseUrl + "/dist/v1/statl";
             string formattedDate = DateTime.Now.ToString("yyyy-MM-dd");
             string regNo = Program.ClientBusiness.Type == "INDIVIDUAL" ? Program.ClientBusiness.Cnic : Program.ClientBusiness.Ntn;
             string completeUrl = $"{apiUrl}?date={formattedDate}&regno={regNo}";
@@ -200,9 +203,9 @@ namespace FBRDigitalSaleInvoice.Logics
             switch (submissionType)
             {
                 case SubmissionType.Validate:
-                    return Program.ClientBusiness.IsProductionReady ? "https://gw.fbr.gov.pk/di_data/v1/di/validateinvoicedata" : "https://gw.fbr.gov.pk/di_data/v1/di/validateinvoicedata_sb";
+                    return Program.ClientBusiness.IsProductionReady ? BaseUrl + "/di_data/v1/di/validateinvoicedata" : BaseUrl + "/di_data/v1/di/validateinvoicedata_sb";
                 default:
-                    return Program.ClientBusiness.IsProductionReady ? "https://gw.fbr.gov.pk/di_data/v1/di/postinvoicedata" : "https://gw.fbr.gov.pk/di_data/v1/di/postinvoicedata_sb";
+                    return Program.ClientBusiness.IsProductionReady ? BaseUrl + "/di_data/v1/di/postinvoicedata" : BaseUrl + "/di_data/v1/di/postinvoicedata_sb";
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using VELVOVEX.Desktop.Logics;
 
 namespace VELVOVEX.Desktop.Forms
 {
@@ -16,6 +17,14 @@ namespace VELVOVEX.Desktop.Forms
         public PurchaseTypeSelectionForm()
         {
             InitializeComponent();
+        }
+
+        public Enums.PurchaseType PurchaseType =>
+            rbImport.Checked ? Enums.PurchaseType.Import : rbLocal.Checked ? Enums.PurchaseType.Local : Enums.PurchaseType.None;
+
+        private void btnGo_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = DialogResult.OK;
         }
 
         protected override void Dispose(bool disposing)
@@ -44,6 +53,7 @@ namespace VELVOVEX.Desktop.Forms
             this.btnGo.TabIndex = 5;
             this.btnGo.Text = "&Go";
             this.btnGo.UseVisualStyleBackColor = true;
+            this.btnGo.Click += new System.EventHandler(this.btnGo_Click);
             // 
             // panel1
             // 

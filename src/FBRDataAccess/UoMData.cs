@@ -1,0 +1,6 @@
+namespace VELVOVEX.Desktop.FBRDataAccess
+{
+    public class UoMData
+    {
+    }
+}
