@@ -45,7 +45,7 @@ namespace VELVOVEX.Desktop.Tests
 
         public static T Find<T>(this Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
 
-        public static void Click(this Control parent, string name) => parent.Find<Button>(name).PerformClick();
+        public static void Press(this Control parent, string name) => parent.Find<Button>(name).PerformClick();
     }
 
     // The start as Program joins it: the seeded administrator logs in through UserData and the session is loaded.
