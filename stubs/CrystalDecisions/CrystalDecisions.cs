@@ -112,10 +112,10 @@ namespace CrystalDecisions.Windows.Forms
                     Dock = i == tables.Count - 1 ? DockStyle.Fill : DockStyle.Top,
                     Height = 90,
                     ReadOnly = true,
-                    AllowUserToAddRows = false,
-                    DataSource = tables[i]
+                    AllowUserToAddRows = false
                 };
                 Controls.Add(grid);
+                grid.DataSource = tables[i];
             }
             base.Refresh();
         }
