@@ -56,7 +56,7 @@ namespace VELVOVEX.Desktop.Tests
 
         public static void Start()
         {
-            if (Program.LoggedInUser == null || Program.ClientBusiness.IsProductionReady)
+            if (Program.LoggedInUser == null)
                 Program.LoadSession(new UserData().ValidateUser(AdminEmail, AdminPassword));
         }
 

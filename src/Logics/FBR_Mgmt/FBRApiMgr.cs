@@ -173,7 +173,7 @@ namespace FBRDigitalSaleInvoice.Logics
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
                     json = await response.Content.ReadAsStringAsync();
-                    var v_log_path = Program.StartUpPath + @"\logs\validations\";
+                    var v_log_path = Program.StartUpPath + @"\logs\validations\".Replace('\\', System.IO.Path.DirectorySeparatorChar);
                     string v_fileDateStr = FBRLogic.GetFormattedDate(DateTime.Now.ToShortDateString()).Replace("-", "");
                     string v_fileTimeStr = DateTime.Now.ToShortTimeString().Replace(" ", "").Replace(":", "");
                     if (!System.IO.Directory.Exists(v_log_path))
@@ -231,7 +231,7 @@ namespace FBRDigitalSaleInvoice.Logics
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
                     json = await response.Content.ReadAsStringAsync();
-                    var p_log_path = Program.StartUpPath + @"\logs\posts\";
+                    var p_log_path = Program.StartUpPath + @"\logs\posts\".Replace('\\', System.IO.Path.DirectorySeparatorChar);
                     string v_fileDateStr = FBRLogic.GetFormattedDate(DateTime.Now.ToShortDateString()).Replace("-", "");
                     string v_fileTimeStr = DateTime.Now.ToShortTimeString().Replace(" ", "").Replace(":", "");
                     if (!System.IO.Directory.Exists(p_log_path))
