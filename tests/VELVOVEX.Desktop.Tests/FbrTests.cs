@@ -16,7 +16,7 @@ namespace VELVOVEX.Desktop.Tests
         public FbrTests()
         {
             Session.Start();
-            Program.StartUpPath = Path.Combine(Path.GetTempPath(), "velvovex-tests");
+            Program.StartUpPath = Path.Combine(Path.GetTempPath(), "velvovex-tests", Guid.NewGuid().ToString());
         }
 
         [Fact]
