@@ -45,8 +45,6 @@ namespace VELVOVEX.Desktop.DataAccess
                     new KeyValuePair<string, object>("@Province", model.Province),
                     new KeyValuePair<string, object>("@City", model.City),
                     new KeyValuePair<string, object>("@Address", model.Address),
-                    new KeyValuePair<string, object>("@UpdatedBy", model.UpdatedBy),
-                    new KeyValuePair<string, object>("@UpdatedAt", model.UpdatedAt),
                     new KeyValuePair<string, object>("@IsActive", model.IsActive),
                     new KeyValuePair<string, object>("@UpdatedBy", Program.LoggedInUser.UserId),
                     new KeyValuePair<string, object>("@UpdatedAt", DateTime.Now)});
@@ -58,7 +56,7 @@ namespace VELVOVEX.Desktop.DataAccess
             var rows = _mainData.ExecuteQuery(
                 "update Clients set IsDeleted=1,DeletedBy=@DeletedBy,DeletedAt=@DeletedAt where ClientId=@ClientId;",
                 new List<KeyValuePair<string, object>>() {
-                    new KeyValuePair<string, object>("@"+nameof(model.ClientId).ToLower(), model.ClientId),
+                    new KeyValuePair<string, object>("@"+nameof(model.ClientId), model.ClientId),
                     new KeyValuePair < string, object >("@DeletedBy", Program.LoggedInUser.UserId),
                     new KeyValuePair < string, object >( "@DeletedAt", DateTime.Now)});
             return rows > 0;

@@ -63,7 +63,7 @@ namespace VELVOVEX.Desktop.DataAccess
             var rows = _mainData.ExecuteQuery(
                 "update Users set IsDeleted=1,DeletedBy=@DeletedBy,DeletedAt=@DeletedAt where UserId=@UserId and IsDeleted=0;",
                 new List<KeyValuePair<string, object>>() {
-                    new KeyValuePair<string, object>("@"+nameof(model.UserId).ToLower(), model.UserId),
+                    new KeyValuePair<string, object>("@"+nameof(model.UserId), model.UserId),
                     new KeyValuePair < string, object >("@DeletedBy", Program.LoggedInUser.UserId),
                     new KeyValuePair < string, object >( "@DeletedAt", DateTime.Now)});
             return rows > 0;

@@ -140,7 +140,7 @@ namespace VELVOVEX.Desktop.TALREVODataAccess
                 " where ClientBusinessId=@ClientBusinessId;",
                 new Channels()
                 {
-                    new KeyValuePair<string, object>("@"+nameof(model.ClientBusinessId).ToLower(),model.ClientBusinessId),
+                    new KeyValuePair<string, object>("@"+nameof(model.ClientBusinessId),model.ClientBusinessId),
 
                     new KeyValuePair<string, object>("@DeletedBy",Program.LoggedInUser.UserId),
                     new KeyValuePair<string, object>("@DeletedAt",DateTime.Now),

@@ -36,10 +36,12 @@ namespace VELVOVEX.Desktop
 
         private void mnuSaleInvoiceReport_Click(object sender, EventArgs e)
         {
-            FindForm frm = new FindForm(new SaleInvoiceData().GetDataDt());
-            frm.Text = "Find Sale Invoice";
-            if (frm.ShowDialog() == DialogResult.OK)
-                ShowSaleInvoiceReport(Convert.ToInt32(frm.SelectedItem["InvoiceId"]));
+            using (FindForm frm = new FindForm(new SaleInvoiceData().GetDataDt()))
+            {
+                frm.Text = "Find Sale Invoice";
+                if (frm.ShowDialog() == DialogResult.OK)
+                    ShowSaleInvoiceReport(Convert.ToInt32(frm.SelectedItem["InvoiceId"]));
+            }
         }
 
         public void ShowSaleInvoiceReport(int invoiceId)

@@ -113,8 +113,8 @@ namespace System.Data.SqlClient
             foreach (var p in Parameters)
             {
                 var name = p.ParameterName.TrimStart('@');
-                if (command.Parameters.Contains(name))
-                    command.Parameters.RemoveAt(name); // the last value given under a name wins
+                if (command.Parameters.Contains(name)) // as SQL Server, a name may be declared once
+                    throw new SqlException("The variable name '" + p.ParameterName + "' has already been declared.", null);
                 command.Parameters.Add(new MySqlParameter(name, p.Value ?? DBNull.Value) { Direction = p.Direction });
             }
             var result = Run(() => action(command));

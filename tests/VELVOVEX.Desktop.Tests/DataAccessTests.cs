@@ -145,5 +145,12 @@ namespace VELVOVEX.Desktop.Tests
             Assert.Equal(new[] { "ONE", "TWO" }, rows.Select(r => (string)r["ProductDesc"]).ToArray());
             Assert.Equal(2.5m, rows[1]["Price"]);
         }
+
+        [Fact]
+        public void MainData_JoinsTheJsonTheServerSplitsAcrossRows()
+        {
+            var json = new MainData(ConnString.VELVOVEX).ExecuteQueryJson("SELECT '[{\"Id\":' UNION ALL SELECT '1}]';", new List<KeyValuePair<string, object>>());
+            Assert.Equal("[{\"Id\":1}]", json);
+        }
     }
 }

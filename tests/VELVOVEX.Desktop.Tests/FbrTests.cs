@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using FBRDigitalSaleInvoice.Logics;
 using VELVOVEX.Desktop.DataAccess;
 using VELVOVEX.Desktop.FBRModels;
+using VELVOVEX.Desktop.Logics;
 using Xunit;
 
 namespace VELVOVEX.Desktop.Tests
@@ -42,6 +43,7 @@ namespace VELVOVEX.Desktop.Tests
             Assert.Equal("Active", (await _mgr.GetRegistrationStatus()).status);
 
             var ntn = Program.ClientBusiness.Ntn;
+            var businessType = Program.ClientBusiness.Type;
             try
             {
                 Program.ClientBusiness.Ntn = "1000001";
@@ -49,10 +51,14 @@ namespace VELVOVEX.Desktop.Tests
                 Assert.Equal("01", type.statuscode);
                 Assert.Equal("unregistered", type.REGISTRATION_TYPE);
                 Assert.Equal("In-Active", (await _mgr.GetRegistrationStatus()).status);
+
+                Program.ClientBusiness.Type = Const.Individual;
+                Assert.Equal("Active", (await _mgr.GetRegistrationStatus()).status);
             }
             finally
             {
                 Program.ClientBusiness.Ntn = ntn;
+                Program.ClientBusiness.Type = businessType;
             }
         }
 
@@ -84,6 +90,11 @@ namespace VELVOVEX.Desktop.Tests
             Assert.Equal(number, StoredNumber(invoiceId));
             foreach (var log in new[] { "validations", "posts" })
                 Assert.Single(Directory.GetFiles(Path.Combine(Program.StartUpPath, "logs", log), refNo + "_*.txt"));
+
+            invoiceId = NewSaleInvoice();
+            number = await _mgr.SubmitData(invoiceId, Invoice("SI/" + invoiceId));
+            Assert.Equal(number, StoredNumber(invoiceId));
+            Assert.Single(Directory.GetFiles(Path.Combine(Program.StartUpPath, "logs", "posts"), "SI_" + invoiceId + "_*.txt"));
         }
 
         [Fact]

@@ -91,8 +91,12 @@ namespace VELVOVEX.Desktop.Tests
                 Assert.Equal("Karachi", form.Find<ComboBox>("cbCity").Text);
 
                 form.Find<TextBox>("tbAddress").Text = "NEW ADDRESS";
+                form.Find<CheckBox>("checkActive").Checked = false;
                 Assert.Equal(new[] { "Client information was updated successfully." }, Dialogs.Run(() => form.Press("btnUpdate")));
-                Assert.Equal("NEW ADDRESS", ClientRows(name).Single()["Address"]);
+                var updated = new DataConverter().ConvertToList<ClientModel>(new ClientData().GetDataDt()).Single(c => c.ClientName == name);
+                Assert.Equal("NEW ADDRESS", updated.Address);
+                Assert.False(updated.IsActive);
+                Assert.True(new ClientData().Update(updated)); // read back, it holds UpdatedBy and UpdatedAt
 
                 FindClient(form, name);
                 Assert.Equal(new[] { "Are you sure you want to delete this?", "Client was deleted successfully." },

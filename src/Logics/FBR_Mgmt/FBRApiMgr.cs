@@ -107,7 +107,7 @@ namespace FBRDigitalSaleInvoice.Logics
         {
             string apiUrl = BaseUrl + "/dist/v1/statl";
             string formattedDate = DateTime.Now.ToString("yyyy-MM-dd");
-            string regNo = Program.ClientBusiness.Type == "INDIVIDUAL" ? Program.ClientBusiness.Cnic : Program.ClientBusiness.Ntn;
+            string regNo = Program.ClientBusiness.Type == "Individual" ? Program.ClientBusiness.Cnic : Program.ClientBusiness.Ntn;
             string completeUrl = $"{apiUrl}?date={formattedDate}&regno={regNo}";
             HttpResponseMessage response = await FetchFbrDataAsync(completeUrl);
             response.EnsureSuccessStatusCode();
@@ -180,7 +180,7 @@ namespace FBRDigitalSaleInvoice.Logics
                     {
                         System.IO.Directory.CreateDirectory(v_log_path);
                     }
-                    System.IO.File.AppendAllText(v_log_path + @"" + inv.InvoiceRefNo + "_" + v_fileDateStr + v_fileTimeStr + ".txt", json.Trim());
+                    System.IO.File.AppendAllText(v_log_path + @"" + string.Join("_", inv.InvoiceRefNo.Split(System.IO.Path.GetInvalidFileNameChars())) + "_" + v_fileDateStr + v_fileTimeStr + ".txt", json.Trim());
                     validationRootObj = JsonConvert.DeserializeObject<Root>(json);
                 }
                 return validationRootObj;
@@ -238,7 +238,7 @@ namespace FBRDigitalSaleInvoice.Logics
                     {
                         System.IO.Directory.CreateDirectory(p_log_path);
                     }
-                    System.IO.File.AppendAllText(p_log_path + @"" + inv.InvoiceRefNo + "_" + v_fileDateStr + v_fileTimeStr + ".txt", json.Trim());
+                    System.IO.File.AppendAllText(p_log_path + @"" + string.Join("_", inv.InvoiceRefNo.Split(System.IO.Path.GetInvalidFileNameChars())) + "_" + v_fileDateStr + v_fileTimeStr + ".txt", json.Trim());
                     postRootObj = JsonConvert.DeserializeObject<Root>(json);
                 }
                 return postRootObj;

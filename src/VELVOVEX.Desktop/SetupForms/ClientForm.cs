@@ -97,6 +97,7 @@ namespace VELVOVEX.Desktop.SetupForms
                 prod.Province = cbProvince.Text;
                 prod.Address = tbAddress.Text;
                 prod.Email = tbEmail.Text;
+                prod.IsActive = checkActive.Checked;
 
                 if (_data.Update(prod))
                 {
@@ -281,6 +282,7 @@ namespace VELVOVEX.Desktop.SetupForms
                 btnDelete.Enabled = true;
                 btnFind.Enabled = false;
             }
+            frm.Dispose();
         }
 
         private void tbMobileNo_KeyPress(object sender, KeyPressEventArgs e)

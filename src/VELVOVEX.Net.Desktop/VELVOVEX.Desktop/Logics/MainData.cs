@@ -314,6 +314,8 @@ namespace VELVOVEX.Desktop.Logics
                 }
                 else
                 {
+                    f.Parameters.Add(new SqlParameter("@ReturnedResult", SqlDbType.Int) { Direction = ParameterDirection.ReturnValue });
+                    f.ExecuteNonQuery();
                     return Convert.ToInt32(f.Parameters["@ReturnedResult"].Value);
                 }
             }
@@ -392,7 +394,7 @@ namespace VELVOVEX.Desktop.Logics
 
                 while (result.Read())
                 {
-                    jsonData = result.GetString(0);
+                    jsonData += result.GetString(0);
                 }
 
                 return jsonData;
@@ -404,7 +406,7 @@ namespace VELVOVEX.Desktop.Logics
             if (obj.GetType() == typeof(KeyValuePair<string, object>))
             {
                 var param = (KeyValuePair<string, object>)obj;
-                if (param.Value.GetType() == typeof(DataTable))
+                if (param.Value?.GetType() == typeof(DataTable))
                 {
                     sqlCom.Parameters.AddWithValue(param.Key, param.Value).SqlDbType = SqlDbType.Structured;
                 }
