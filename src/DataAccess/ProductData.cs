@@ -63,7 +63,7 @@ namespace VELVOVEX.Desktop.DataAccess
         public bool UpdatePrice(ProductPriceModel model)
         {
             DataTrimmer.TrimAll(model);
-            var price2 = _mainData.ExecuteScalarProcedure(
+            var result = _mainData.ExecuteScalarProcedure(
                 "usp_setProductPrice",
                 new List<KeyValuePair<string, object>>() {
                     new KeyValuePair <string, object>("@ProductId", model.ProductId),
@@ -71,7 +71,7 @@ namespace VELVOVEX.Desktop.DataAccess
                     new KeyValuePair <string, object>("@CreatedBy", Program.LoggedInUser.UserId),
                     new KeyValuePair <string, object>("@EffectiveFrom", DateTime.Now),
                 });
-            return price2 == 0;
+            return result == 0;
         }
         public bool Delete(ProductModel model)
         {

@@ -28,7 +28,7 @@ namespace VELVOVEX.Desktop.DataAccess
         public bool Add(UserModel model)
         {
             DataTrimmer.TrimAll(model);
-            var idd = _mainData.ExecuteScalarProcedure(
+            var id = _mainData.ExecuteScalarProcedure(
                 "usp_Users_Add",
                 new List<KeyValuePair<string, object>>() {
                     new KeyValuePair <string, object>("@FullName", model.FullName),
@@ -38,7 +38,7 @@ namespace VELVOVEX.Desktop.DataAccess
                     new KeyValuePair <string, object>("@UserTypeId", model.UserTypeId),
                     new KeyValuePair <string, object>("@ClientId", model.ClientId),
                     new KeyValuePair <string, object>("@CreatedBy", Program.LoggedInUser.UserId)});
-            return idd > 0;
+            return id > 0;
         }
 
         public DbResultModel Update(UserModel model)

@@ -219,17 +219,17 @@ namespace VELVOVEX.Desktop.Logics
             using (var con = new SqlConnection(_connStr))
             {
                 con.Open();
-                var f = new SqlCommand(commandTextOrProcName, con)
+                var cmd = new SqlCommand(commandTextOrProcName, con)
                 {
                     CommandType = commandType
                 };
 
                 if (obj != null)
                 {
-                    AddParameters(f, obj);
+                    AddParameters(cmd, obj);
                 }
 
-                var ad = new SqlDataAdapter(f);
+                var ad = new SqlDataAdapter(cmd);
                 var table = new DataTable();
 
                 ad.Fill(table);
@@ -242,17 +242,17 @@ namespace VELVOVEX.Desktop.Logics
             using (var con = new SqlConnection(strConn))
             {
                 con.Open();
-                var f = new SqlCommand(commandTextOrProcName, con)
+                var cmd = new SqlCommand(commandTextOrProcName, con)
                 {
                     CommandType = commandType
                 };
 
                 if (obj != null)
                 {
-                    AddParameters(f, obj);
+                    AddParameters(cmd, obj);
                 }
 
-                var ad = new SqlDataAdapter(f);
+                var ad = new SqlDataAdapter(cmd);
                 var table = new DataTable();
 
                 ad.Fill(table);
@@ -265,14 +265,14 @@ namespace VELVOVEX.Desktop.Logics
             using (var con = new SqlConnection(_connStr))
             {
                 con.Open();
-                var f = new SqlCommand(commandText, con);
+                var cmd = new SqlCommand(commandText, con);
 
                 if (obj != null)
                 {
-                    AddParameters(f, obj);
+                    AddParameters(cmd, obj);
                 }
 
-                return Convert.ToInt32(f.ExecuteScalar());
+                return Convert.ToInt32(cmd.ExecuteScalar());
             }
         }
 
@@ -281,15 +281,15 @@ namespace VELVOVEX.Desktop.Logics
             using (var con = new SqlConnection(_connStr))
             {
                 con.Open();
-                var f = new SqlCommand(procName, con);
-                f.CommandType = CommandType.StoredProcedure;
+                var cmd = new SqlCommand(procName, con);
+                cmd.CommandType = CommandType.StoredProcedure;
 
                 if (obj != null)
                 {
-                    AddParameters(f, obj);
+                    AddParameters(cmd, obj);
                 }
 
-                return Convert.ToInt32(f.ExecuteScalar());
+                return Convert.ToInt32(cmd.ExecuteScalar());
             }
         }
 
@@ -298,25 +298,25 @@ namespace VELVOVEX.Desktop.Logics
             using (var con = new SqlConnection(_connStr))
             {
                 con.Open();
-                var f = new SqlCommand(commandText, con)
+                var cmd = new SqlCommand(commandText, con)
                 {
                     CommandType = commandType
                 };
 
                 if (obj != null)
                 {
-                    AddParameters(f, obj);
+                    AddParameters(cmd, obj);
                 }
 
                 if (!isReturnValue)
                 {
-                    return f.ExecuteNonQuery();
+                    return cmd.ExecuteNonQuery();
                 }
                 else
                 {
-                    f.Parameters.Add(new SqlParameter("@ReturnedResult", SqlDbType.Int) { Direction = ParameterDirection.ReturnValue });
-                    f.ExecuteNonQuery();
-                    return Convert.ToInt32(f.Parameters["@ReturnedResult"].Value);
+                    cmd.Parameters.Add(new SqlParameter("@ReturnedResult", SqlDbType.Int) { Direction = ParameterDirection.ReturnValue });
+                    cmd.ExecuteNonQuery();
+                    return Convert.ToInt32(cmd.Parameters["@ReturnedResult"].Value);
                 }
             }
         }
@@ -379,22 +379,22 @@ namespace VELVOVEX.Desktop.Logics
             using (var con = new SqlConnection(_connStr))
             {
                 con.Open();
-                var f = new SqlCommand(commandText, con)
+                var cmd = new SqlCommand(commandText, con)
                 {
                     CommandType = commandType
                 };
 
                 if (obj != null)
                 {
-                    AddParameters(f, obj);
+                    AddParameters(cmd, obj);
                 }
 
-                var result = f.ExecuteReader();
+                var reader = cmd.ExecuteReader();
                 var jsonData = string.Empty;
 
-                while (result.Read())
+                while (reader.Read())
                 {
-                    jsonData += result.GetString(0);
+                    jsonData += reader.GetString(0);
                 }
 
                 return jsonData;

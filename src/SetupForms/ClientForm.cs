@@ -36,18 +36,18 @@ namespace VELVOVEX.Desktop.SetupForms
         {
             if (IsValidated())
             {
-                ClientModel prod = new ClientModel();
+                ClientModel client = new ClientModel();
 
-                prod.ClientName = tbName.Text;
-                prod.MobileNo = tbMobileNo.Text;
-                prod.Email = tbEmail.Text;
-                prod.City = cbCity.Text;
-                prod.Province = cbProvince.Text;
-                prod.Address = tbAddress.Text;  
-                prod.Email = tbEmail.Text;
-                prod.IsActive = checkActive.Checked;
+                client.ClientName = tbName.Text;
+                client.MobileNo = tbMobileNo.Text;
+                client.Email = tbEmail.Text;
+                client.City = cbCity.Text;
+                client.Province = cbProvince.Text;
+                client.Address = tbAddress.Text;  
+                client.Email = tbEmail.Text;
+                client.IsActive = checkActive.Checked;
 
-                if (_data.Add(prod))
+                if (_data.Add(client))
                 {
                     MessageBox.Show("Client information was added successfully.", "Information",
                         MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -86,20 +86,20 @@ namespace VELVOVEX.Desktop.SetupForms
         {
             if (IsValidated())
             {
-                ClientModel prod = new ClientModel();
+                ClientModel client = new ClientModel();
 
-                prod.ClientId = Convert.ToInt32(tbId.Text);
+                client.ClientId = Convert.ToInt32(tbId.Text);
 
-                prod.ClientName = tbName.Text;
-                prod.MobileNo = tbMobileNo.Text;
-                prod.Email = tbEmail.Text;
-                prod.City = cbCity.Text;
-                prod.Province = cbProvince.Text;
-                prod.Address = tbAddress.Text;
-                prod.Email = tbEmail.Text;
-                prod.IsActive = checkActive.Checked;
+                client.ClientName = tbName.Text;
+                client.MobileNo = tbMobileNo.Text;
+                client.Email = tbEmail.Text;
+                client.City = cbCity.Text;
+                client.Province = cbProvince.Text;
+                client.Address = tbAddress.Text;
+                client.Email = tbEmail.Text;
+                client.IsActive = checkActive.Checked;
 
-                if (_data.Update(prod))
+                if (_data.Update(client))
                 {
                     MessageBox.Show("Client information was updated successfully.", "Information",
                         MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -123,11 +123,11 @@ namespace VELVOVEX.Desktop.SetupForms
         {
             if (MessageBox.Show("Are you sure you want to delete this?", "Confirm Delete", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
             {
-                ClientModel prod = new ClientModel();
+                ClientModel client = new ClientModel();
 
-                prod.ClientId = Convert.ToInt32(tbId.Text);
+                client.ClientId = Convert.ToInt32(tbId.Text);
 
-                if (_data.Delete(prod))
+                if (_data.Delete(client))
                 {
                     MessageBox.Show("Client was deleted successfully.", "Information",
                         MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -264,17 +264,17 @@ namespace VELVOVEX.Desktop.SetupForms
 
                 dt2.ImportRow(selectedItem);
 
-                ClientModel prod = new DataConverter().ConvertToList<ClientModel>(dt2)[0];
+                ClientModel client = new DataConverter().ConvertToList<ClientModel>(dt2)[0];
 
-                this.tbId.Text = prod.ClientId.ToString();
+                this.tbId.Text = client.ClientId.ToString();
 
-                tbName.Text = prod.ClientName;
-                tbMobileNo.Text = prod.MobileNo;
-                tbEmail.Text =  prod.Email;
-                cbProvince.Text = prod.Province;
-                cbCity.Text = prod.City; 
-                tbAddress.Text = prod.Address;
-                checkActive.Checked = prod.IsActive;
+                tbName.Text = client.ClientName;
+                tbMobileNo.Text = client.MobileNo;
+                tbEmail.Text =  client.Email;
+                cbProvince.Text = client.Province;
+                cbCity.Text = client.City; 
+                tbAddress.Text = client.Address;
+                checkActive.Checked = client.IsActive;
 
                 btnNew.Enabled = true;
                 btnSave.Enabled = false;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using VELVOVEX.Desktop.Logics;
 using VELVOVEX.Desktop.Models;
-using Channels = System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, object>>;
+using ParameterList = System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, object>>;
 
 namespace VELVOVEX.Desktop.TALREVODataAccess
 {
@@ -23,7 +23,7 @@ namespace VELVOVEX.Desktop.TALREVODataAccess
                 "@OwnerName,@BusinessName,@ShortName,@Ntn,@Cnic,@PhoneNo,@Province,@City,@Address,@Email,@Website," +
                 "@Type,@SubDate,@SubExpiryDate,@SbxStr,@PrdStr,@ClientId," +
                 "@CreatedBy,@CreatedAt,@IsActive);",
-                new Channels()
+                new ParameterList()
                 {
                     new KeyValuePair<string, object>("@OwnerName",model.OwnerName),
                     new KeyValuePair<string, object>("@BusinessName",model.BusinessName),
@@ -67,7 +67,7 @@ namespace VELVOVEX.Desktop.TALREVODataAccess
                 "IsActive=@IsActive" +
                 " WHERE ClientBusinessId=@ClientBusinessId;",
 
-                new Channels()
+                new ParameterList()
                 {
                     new KeyValuePair<string, object>("@ClientBusinessId",model.ClientBusinessId),
                     new KeyValuePair<string, object>("@OwnerName",model.OwnerName),
@@ -105,7 +105,7 @@ namespace VELVOVEX.Desktop.TALREVODataAccess
                 "UpdatedBy=@UpdatedBy,UpdatedAt=@UpdatedAt" +
                 " WHERE ClientBusinessId=@ClientBusinessId;",
 
-                new Channels()
+                new ParameterList()
                 {
                     new KeyValuePair<string, object>("@ClientBusinessId",clientBusinessId),
                     new KeyValuePair<string, object>("@IsProductionReady",true),
@@ -122,7 +122,7 @@ namespace VELVOVEX.Desktop.TALREVODataAccess
                 "UpdatedBy=@UpdatedBy,UpdatedAt=@UpdatedAt" +
                 " WHERE ClientBusinessId=@ClientBusinessId;",
 
-                new Channels()
+                new ParameterList()
                 {
                     new KeyValuePair<string, object>("@ClientBusinessId",clientBusinessId),
                     new KeyValuePair<string, object>("@IsSubscriptionExpired",true),
@@ -138,7 +138,7 @@ namespace VELVOVEX.Desktop.TALREVODataAccess
                 "update ClientBusinesses set IsDeleted=1," +
                 "DeletedBy=@DeletedBy,DeletedAt=@DeletedAt" +
                 " where ClientBusinessId=@ClientBusinessId;",
-                new Channels()
+                new ParameterList()
                 {
                     new KeyValuePair<string, object>("@"+nameof(model.ClientBusinessId),model.ClientBusinessId),
 
@@ -156,11 +156,11 @@ namespace VELVOVEX.Desktop.TALREVODataAccess
         }
         public DataTable GetDataDt(int clientId)
         {
-            return _mainData.ExecuteQueryDt("SELECT * FROM ClientBusinesses where ClientId=@ClientId and IsDeleted=0;", new Channels() { new KeyValuePair<string, object>("@ClientId", clientId) });
+            return _mainData.ExecuteQueryDt("SELECT * FROM ClientBusinesses where ClientId=@ClientId and IsDeleted=0;", new ParameterList() { new KeyValuePair<string, object>("@ClientId", clientId) });
         }
         public DataTable GetDataByClientBusinessDt(int clientBusinessId)
         {
-            return _mainData.ExecuteQueryDt("SELECT * FROM ClientBusinesses where ClientBusinessId=@ClientBusinessId and IsDeleted=0;", new Channels() { new KeyValuePair<string, object>("@ClientBusinessId", clientBusinessId) });
+            return _mainData.ExecuteQueryDt("SELECT * FROM ClientBusinesses where ClientBusinessId=@ClientBusinessId and IsDeleted=0;", new ParameterList() { new KeyValuePair<string, object>("@ClientBusinessId", clientBusinessId) });
         }       
         private int GetNewId()
         {

@@ -232,13 +232,13 @@ namespace FBRDigitalSaleInvoice.Logics
                 {
                     json = await response.Content.ReadAsStringAsync();
                     var p_log_path = Program.StartUpPath + @"\logs\posts\".Replace('\\', System.IO.Path.DirectorySeparatorChar);
-                    string v_fileDateStr = FBRLogic.GetFormattedDate(DateTime.Now.ToShortDateString()).Replace("-", "");
-                    string v_fileTimeStr = DateTime.Now.ToShortTimeString().Replace(" ", "").Replace(":", "");
+                    string p_fileDateStr = FBRLogic.GetFormattedDate(DateTime.Now.ToShortDateString()).Replace("-", "");
+                    string p_fileTimeStr = DateTime.Now.ToShortTimeString().Replace(" ", "").Replace(":", "");
                     if (!System.IO.Directory.Exists(p_log_path))
                     {
                         System.IO.Directory.CreateDirectory(p_log_path);
                     }
-                    System.IO.File.AppendAllText(p_log_path + @"" + string.Join("_", inv.InvoiceRefNo.Split(System.IO.Path.GetInvalidFileNameChars())) + "_" + v_fileDateStr + v_fileTimeStr + ".txt", json.Trim());
+                    System.IO.File.AppendAllText(p_log_path + @"" + string.Join("_", inv.InvoiceRefNo.Split(System.IO.Path.GetInvalidFileNameChars())) + "_" + p_fileDateStr + p_fileTimeStr + ".txt", json.Trim());
                     postRootObj = JsonConvert.DeserializeObject<Root>(json);
                 }
                 return postRootObj;
