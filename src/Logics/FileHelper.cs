@@ -6,8 +6,6 @@ namespace VELVOVEX.Desktop.Logics
     {
         public static string ExtractActualFileName(string fileName)
         {
-            int length = fileName.Length;
-
             string[] fileNameFragments = fileName.Split('.');
             int fragsLength = fileNameFragments.Length - 1;
 

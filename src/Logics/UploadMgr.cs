@@ -71,7 +71,6 @@ namespace VELVOVEX.Desktop.Logics
 
         public static int GetUoMId(string uom)
         {
-            MainData mainData = new MainData(ConnString.FBR);
             if (uom == "KG")
             {
                 return 13;

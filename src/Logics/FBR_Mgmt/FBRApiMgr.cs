@@ -180,7 +180,7 @@ namespace FBRDigitalSaleInvoice.Logics
                     {
                         System.IO.Directory.CreateDirectory(v_log_path);
                     }
-                    System.IO.File.AppendAllText(v_log_path + @"" + string.Join("_", inv.InvoiceRefNo.Split(System.IO.Path.GetInvalidFileNameChars())) + "_" + v_fileDateStr + v_fileTimeStr + ".txt", json.Trim());
+                    System.IO.File.AppendAllText(v_log_path + string.Join("_", inv.InvoiceRefNo.Split(System.IO.Path.GetInvalidFileNameChars())) + "_" + v_fileDateStr + v_fileTimeStr + ".txt", json.Trim());
                     validationRootObj = JsonConvert.DeserializeObject<Root>(json);
                 }
                 return validationRootObj;
@@ -238,7 +238,7 @@ namespace FBRDigitalSaleInvoice.Logics
                     {
                         System.IO.Directory.CreateDirectory(p_log_path);
                     }
-                    System.IO.File.AppendAllText(p_log_path + @"" + string.Join("_", inv.InvoiceRefNo.Split(System.IO.Path.GetInvalidFileNameChars())) + "_" + p_fileDateStr + p_fileTimeStr + ".txt", json.Trim());
+                    System.IO.File.AppendAllText(p_log_path + string.Join("_", inv.InvoiceRefNo.Split(System.IO.Path.GetInvalidFileNameChars())) + "_" + p_fileDateStr + p_fileTimeStr + ".txt", json.Trim());
                     postRootObj = JsonConvert.DeserializeObject<Root>(json);
                 }
                 return postRootObj;
